@@ -182,7 +182,11 @@ namespace TravelSchedule2
 		private void Form1_FormClosing(object sender, FormClosingEventArgs e)
 		{
 			//ProcessCmdKeyやメインメニューを使用せずに、Alt-F4を有効にするための措置
-			Application.Exit();
+			//ユーザーが閉じるとき（Application.Exitが閉じるときに再び呼ぶと終わらない）
+			if (e.CloseReason == CloseReason.UserClosing)
+			{
+				Application.Exit();
+			}
 		}
 		//
 		/// <summary>
