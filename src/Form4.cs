@@ -14,7 +14,6 @@ namespace TravelSchedule2
         private string filecontent;
         private string file;
         private string filedir;
-        private bool FirstAddFlag = false;
         private bool EditFlag = false;
         private bool Save = false;
         private bool DepTimeFlag = false;
@@ -188,28 +187,35 @@ namespace TravelSchedule2
                 if(Errorflag)
                 {
                     Errorflag = false;
-                    DatalistView.Items[ArrTime].SubItems.Add("");
+                    SetTransit(DatalistView.Items[ArrTime], "");
                 }
                 else
                 {
-                    // A row built from text fields has 9 sub-items, so column 9 is created on the
-                    // first pass and only overwritten on later passes.
-                    if (DatalistView.Items[ArrTime].SubItems.Count == 9)
-                    {
-                        DatalistView.Items[ArrTime].SubItems.Add(time_process(Minus, Plus).ToString());
-                    }
-                    else
-                    {
-                        DatalistView.Items[ArrTime].SubItems[9].Text = time_process(Minus, Plus).ToString();
-                    }
+                    SetTransit(DatalistView.Items[ArrTime], time_process(Minus, Plus).ToString());
                 }
                 ArrTime++;
             }
             // After the loop ArrTime points at the last row, which has no following departure. It
             // is given an empty column 9 so the export can always read SubItems[9].
-            if (DatalistView.Items.Count > 0 && DatalistView.Items[ArrTime].SubItems.Count == 9)
+            if (DatalistView.Items.Count > 0)
             {
-                DatalistView.Items[ArrTime].SubItems.Add("");
+                SetTransit(DatalistView.Items[ArrTime], "");
+            }
+        }
+        /// <summary>
+        /// A row built from text fields has 9 sub-items, so column 9 is created on the first pass
+        /// and only overwritten on later passes. A stay row loaded from the file has 8 and is left
+        /// as it is.
+        /// </summary>
+        private void SetTransit(ListViewItem item, string text)
+        {
+            if (item.SubItems.Count == 9)
+            {
+                item.SubItems.Add(text);
+            }
+            else if (item.SubItems.Count > 9)
+            {
+                item.SubItems[9].Text = text;
             }
         }
         private void DatalistView_SelectedIndexChanged(object sender, System.EventArgs e)
@@ -235,8 +241,6 @@ namespace TravelSchedule2
             // 後の整形作業を減らす為の空白値代入処理
             if (KindComboBox.Text == "") KindComboBox.Text = "普通";
             if (TrainNaneTextBox.Text == "") TrainNaneTextBox.Text = "－－";
-            // 初期値チェック
-            if (DatalistView.Items.Count > 0) FirstAddFlag = true;
 
 
             // Editing replaces the row at selectIndex in place. The first recalculation refreshes
@@ -277,7 +281,7 @@ namespace TravelSchedule2
                                  ArrTimeTextBox.Text,
                                  time_process(int.Parse(ArrTimeTextBox.Text), int.Parse(DepTimeTextBox.Text)).ToString()};
                 DatalistView.Items.Add(new ListViewItem(lv));
-                if (FirstAddFlag == true) TransitTimeProcess();
+                TransitTimeProcess();
                 // The next leg starts where this one ended, so the arrival station is carried over
                 // as the next departure station.
                 DepStaTextBox.Text = ArrStaTextBox.Text;
@@ -323,8 +327,6 @@ namespace TravelSchedule2
             // 後の整形作業を減らす為の空白値代入処理
             if (KindComboBox.Text == "") KindComboBox.Text = "普通";
             if (TrainNaneTextBox.Text == "") TrainNaneTextBox.Text = "－－";
-            // 初期値チェック
-            if (DatalistView.Items.Count > 0) FirstAddFlag = true;
 
             // FocusedItem is used as the selected row. MultiSelect is off, so at most one row is
             // selected.
