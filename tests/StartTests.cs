@@ -1,0 +1,34 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+using TravelSchedule2;
+using Xunit;
+
+/// <summary>Jobs 1 and 2: the start window and opening a trip file.</summary>
+public class StartTests : Ui
+{
+    [Fact]
+    public void StartedWithTripFileOpensItInEditMode()
+    {
+        Program.file = Write("京都旅行", "<tsf><title>京都旅行</title><day>土曜</day><newdate>a</newdate><update>b</update></tsf>\n");
+        var form1 = new Form1();
+        form1.Show();
+        // A window manager raises Activated; bare Xvfb has none.
+        typeof(Form).GetMethod("OnActivated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form1, new object[] { EventArgs.Empty });
+
+        Form2 form2 = Shown<Form2>();
+        Assert.Equal("編集モード", form2.Text);
+        Assert.Equal("京都旅行", Get<TextBox>(form2, "Travelname_textbox").Text);
+        Assert.True(Get<RadioButton>(form2, "Sat_radioButton").Checked);
+        Assert.True(Get<RadioButton>(form2, "No_radioButton").Checked);
+        Assert.Equal("", Program.file);
+        Assert.False(form1.Visible);
+    }
+
+    [Fact]
+    public void FileWithoutTsfIsRefused()
+    {
+        Assert.Equal(new[] { "選択されたファイルは不正です。" }, Drop(Write("memo", "<cost></cost>\n")));
+        Assert.False(IsShown<Form2>());
+    }
+}
