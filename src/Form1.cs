@@ -226,7 +226,6 @@ namespace TravelSchedule2
 			{
 				Check(Program.file);
 				Program.file = "";
-				this.Hide();
 			}
 
 		}

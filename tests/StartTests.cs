@@ -7,14 +7,21 @@ using Xunit;
 /// <summary>Jobs 1 and 2: the start window and opening a trip file.</summary>
 public class StartTests : Ui
 {
-    [Fact]
-    public void StartedWithTripFileOpensItInEditMode()
+    /// <summary>Program.Main with the file as its argument, then the start window activated.</summary>
+    private static Form1 Start(string file)
     {
-        Program.file = Write("京都旅行", "<tsf><title>京都旅行</title><day>土曜</day><newdate>a</newdate><update>b</update></tsf>\n");
+        Program.file = file;
         var form1 = new Form1();
         form1.Show();
         // A window manager raises Activated; bare Xvfb has none.
         typeof(Form).GetMethod("OnActivated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form1, new object[] { EventArgs.Empty });
+        return form1;
+    }
+
+    [Fact]
+    public void StartedWithTripFileOpensItInEditMode()
+    {
+        Form1 form1 = Start(Write("京都旅行", "<tsf><title>京都旅行</title><day>土曜</day><newdate>a</newdate><update>b</update></tsf>\n"));
 
         Form2 form2 = Shown<Form2>();
         Assert.Equal("編集モード", form2.Text);
@@ -30,5 +37,10 @@ public class StartTests : Ui
     {
         Assert.Equal(new[] { "選択されたファイルは不正です。" }, Drop(Write("memo", "<cost></cost>\n")));
         Assert.False(IsShown<Form2>());
+
+        Form1 form1 = null;
+        Assert.Equal(new[] { "選択されたファイルは不正です。" }, Answer(DialogResult.OK, () => form1 = Start(Write("memo", "hello\n"))));
+        Assert.False(IsShown<Form2>());
+        Assert.True(form1.Visible);
     }
 }
