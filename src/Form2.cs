@@ -520,7 +520,13 @@ namespace TravelSchedule2
 			{
 				if (Property.FilePath == string.Empty) // 新規作成モードだったら
 				{
-					Property.FilePath = textBox1.Text + "\\" + Travelname_textbox.Text + ".tsf";
+					string newfile = textBox1.Text + "\\" + Travelname_textbox.Text + ".tsf";
+					if (File.Exists(newfile)) // 別の旅行行程ファイルに書き足さない
+					{
+						MessageBox.Show("保存場所に同じ名前のファイルが既に存在します。旅の名前を変更して下さい。", "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
+						return;
+					}
+					Property.FilePath = newfile;
 				}
 				else  if(Path.GetFileNameWithoutExtension(Property.FilePath)!=Travelname_textbox.Text) // 旅の名前が変更されていたら
 				{

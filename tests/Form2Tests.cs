@@ -35,6 +35,13 @@ public class Form2Tests : Ui
         Assert.Equal(new[] { "旅の名前にファイル名に使用できない文字列が含まれています。内容を確認して下さい。" }, Answer(DialogResult.OK, () => next.PerformClick()));
         Assert.Empty(Directory.GetFiles(Dir));
         Assert.True(form2.Visible);
+
+        string other = Write("箱根", "<tsf><title>箱根</title><day>平日</day><newdate>a</newdate><update>b</update></tsf>\n<schedule></schedule>\n");
+        Get<TextBox>(form2, "Travelname_textbox").Text = "箱根";
+        Assert.Equal(new[] { "保存場所に同じ名前のファイルが既に存在します。旅の名前を変更して下さい。" }, Answer(DialogResult.OK, () => next.PerformClick()));
+        Assert.Equal("<tsf><title>箱根</title><day>平日</day><newdate>a</newdate><update>b</update></tsf>\n<schedule></schedule>\n", Read(other));
+        Assert.Equal("", Property.FilePath);
+        Assert.True(form2.Visible);
     }
 
     [Fact]
