@@ -532,7 +532,15 @@ namespace TravelSchedule2
 				{
 					// ファイルを新しい名前に変更する
 					string newpath = Path.GetDirectoryName(Property.FilePath)+"\\"+ Travelname_textbox.Text+".tsf";
-					File.Move(Property.FilePath, newpath);
+					try
+					{
+						File.Move(Property.FilePath, newpath);
+					}
+					catch (IOException) // 同じ名前のファイルが既にあるときなど
+					{
+						MessageBox.Show("旅の名前を変更できませんでした。保存場所に同じ名前のファイルが既に存在しないか確認して下さい。", "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
+						return;
+					}
 					Property.FilePath = newpath;
 				}
 				// In new-file mode the file does not exist yet, so the read throws, the empty

@@ -50,6 +50,11 @@ public class Form2Tests : Ui
         string old = Write("旧", "<schedule></schedule>\n<tsf><title>旧</title><day>日祝</day><newdate>2020/01/01</newdate><update>x</update></tsf>\n");
         Drop(old);
         Form2 form2 = Shown<Form2>();
+        string other = Write("他", "<tsf><title>他</title></tsf>\n");
+        Get<TextBox>(form2, "Travelname_textbox").Text = "他";
+        Assert.Equal(new[] { "旅の名前を変更できませんでした。保存場所に同じ名前のファイルが既に存在しないか確認して下さい。" }, Answer(DialogResult.OK, () => Click(form2, "Next_button")));
+        Assert.Equal("<tsf><title>他</title></tsf>\n", Read(other));
+        Assert.True(File.Exists(old));
         Get<TextBox>(form2, "Travelname_textbox").Text = "新";
         Click(form2, "Next_button");
 
