@@ -220,12 +220,13 @@ namespace TravelSchedule2
 		/// </summary>
 		private void Form1_Activated(object sender, EventArgs e)
 		{
-			// Activated fires each time the form gains focus, so the path is cleared to keep a
-			// later activation from opening it again.
+			// Activated fires each time the form gains focus, also when Check's error box closes, so
+			// the path is cleared before Check to keep a later activation from opening it again.
 			if (Program.file != "")
 			{
-				Check(Program.file);
+				string file = Program.file;
 				Program.file = "";
+				Check(file);
 			}
 
 		}

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using TravelSchedule2;
@@ -13,9 +14,14 @@ public class StartTests : Ui
         Program.file = file;
         var form1 = new Form1();
         form1.Show();
-        // A window manager raises Activated; bare Xvfb has none.
-        typeof(Form).GetMethod("OnActivated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form1, new object[] { EventArgs.Empty });
+        Activate(form1);
         return form1;
+    }
+
+    /// <summary>A window manager raises Activated; bare Xvfb has none.</summary>
+    private static void Activate(Form1 form1)
+    {
+        typeof(Form).GetMethod("OnActivated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form1, new object[] { EventArgs.Empty });
     }
 
     [Fact]
@@ -39,7 +45,18 @@ public class StartTests : Ui
         Assert.False(IsShown<Form2>());
 
         Form1 form1 = null;
-        Assert.Equal(new[] { "選択されたファイルは不正です。" }, Answer(DialogResult.OK, () => form1 = Start(Write("memo", "hello\n"))));
+        // The start window is activated again while its error box closes.
+        var again = new Timer { Interval = 1 };
+        again.Tick += (s, e) =>
+        {
+            again.Dispose();
+            Activate(Application.OpenForms.OfType<Form1>().Last());
+        };
+        Assert.Equal(new[] { "選択されたファイルは不正です。" }, Answer(DialogResult.OK, () =>
+        {
+            again.Start();
+            form1 = Start(Write("memo", "hello\n"));
+        }));
         Assert.False(IsShown<Form2>());
         Assert.True(form1.Visible);
     }
