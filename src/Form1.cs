@@ -155,11 +155,17 @@ namespace TravelSchedule2
 			// stay set if the file is rejected.
 			Property.FilePath = file;
 			Property.FileDir = Path.GetDirectoryName(file);
-			string filecontent;
-			using (StreamReader sr = new StreamReader(file, Encoding.GetEncoding("shift_jis")))
+			// A folder or a file that can't be read is left empty and refused like any other file.
+			string filecontent = "";
+			try
 			{
-				filecontent = sr.ReadToEnd();
+				using (StreamReader sr = new StreamReader(file, Encoding.GetEncoding("shift_jis")))
+				{
+					filecontent = sr.ReadToEnd();
+				}
 			}
+			catch (IOException) { }
+			catch (UnauthorizedAccessException) { }
 			// The file only has to contain the opening tag somewhere to be accepted.
 			Regex Serch_tsf = new Regex("<tsf>"); // tsfタグ
 			Match match = Serch_tsf.Match(filecontent);

@@ -42,6 +42,7 @@ public class StartTests : Ui
     public void FileWithoutTsfIsRefused()
     {
         Assert.Equal(new[] { "選択されたファイルは不正です。" }, Drop(Write("memo", "<cost></cost>\n")));
+        Assert.Equal(new[] { "選択されたファイルは不正です。" }, Drop(Dir));
         Assert.False(IsShown<Form2>());
 
         Form1 form1 = null;
