@@ -236,8 +236,19 @@ namespace TravelSchedule2
         {
             // Save is true only while the list matches the file. Every change to the list sets it
             // back to false.
-            Save = AddButton.Enabled = false;
+            Save = AddButton.Enabled = DepTimeFlag = ArrTimeFlag = false;
             InputCheck();
+            // An impossible time is refused as in InsertButton_Click. While editing, "完了" stays
+            // enabled, because InputChanged does not enable it again.
+            if (DepTimeFlag || ArrTimeFlag)
+            {
+                TextBox box = DepTimeFlag ? DepTimeTextBox : ArrTimeTextBox;
+                MessageBox.Show(DepTimeFlag ? "出発時間の値が不正です。" : "到着時刻の値が不正です。", "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                box.Text = string.Empty;
+                box.Focus();
+                AddButton.Enabled = EditFlag;
+                return;
+            }
             // 後の整形作業を減らす為の空白値代入処理
             if (KindComboBox.Text == "") KindComboBox.Text = "普通";
             if (TrainNaneTextBox.Text == "") TrainNaneTextBox.Text = "－－";

@@ -41,6 +41,10 @@ public class Form4Tests : Ui
         Click(form4, "EditButton");
         Assert.Equal("完了", Get<Button>(form4, "AddButton").Text);
         Assert.Equal("1045", Get<TextBox>(form4, "DepTimeTextBox").Text);
+        Get<TextBox>(form4, "DepTimeTextBox").Text = "2500";
+        Assert.Equal(new[] { "出発時間の値が不正です。" }, Answer(DialogResult.OK, () => Click(form4, "AddButton")));
+        Assert.Equal("名古屋|大阪", Column(form4, 6));
+        Assert.True(Get<Button>(form4, "AddButton").Enabled);
         Get<TextBox>(form4, "DepTimeTextBox").Text = "1100";
         Click(form4, "AddButton");
         Assert.Equal("名古屋|大阪", Column(form4, 6));
@@ -67,6 +71,8 @@ public class Form4Tests : Ui
         Select(form4, 1);
         Assert.Equal(new[] { "出発時間の値が不正です。" }, Leg(form4, "InsertButton", "名古屋", "2500", "岐阜", "1100"));
         Assert.Equal(new[] { "到着時刻の値が不正です。" }, Leg(form4, "InsertButton", "名古屋", "1035", "岐阜", "0960"));
+        Assert.Equal(new[] { "出発時間の値が不正です。" }, Leg(form4, "AddButton", "大阪", "2400", "神戸", "1230"));
+        Assert.Equal(new[] { "到着時刻の値が不正です。" }, Leg(form4, "AddButton", "大阪", "1210", "神戸", "1260"));
         Assert.Equal(2, Rows(form4).Items.Count);
 
         Assert.Empty(Leg(form4, "InsertButton", "名古屋", "1035", "岐阜", "1040"));
