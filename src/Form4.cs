@@ -156,21 +156,20 @@ namespace TravelSchedule2
         //乗換時間計算処理
         private void TransitTimeProcess()
         {
+            int ArrRow = 0;
+            int DepRow = 1;
             int ArrTime = 0;
-            int DepTime = 1;
-            int Plus = 0;
-            int Minus = 0;
+            int DepTime = 0;
             bool Errorflag = false;
 
-            // ArrTime and DepTime are row indexes here, not times; DepTime always stays one ahead
-            // of ArrTime.
-            for(; DatalistView.Items.Count > DepTime; DepTime++)
+            // DepRow always stays one ahead of ArrRow.
+            for(; DatalistView.Items.Count > DepRow; DepRow++)
             {
                 try
                 {
                     // Stay rows hold empty time cells, so the parse fails for them and for any row
                     // next to them. Such a pair gets a blank transfer cell instead of a number.
-                    Plus = int.Parse(DatalistView.Items[ArrTime].SubItems[7].Text);
+                    ArrTime = int.Parse(DatalistView.Items[ArrRow].SubItems[7].Text);
                 }
                 catch
                 {
@@ -178,7 +177,7 @@ namespace TravelSchedule2
                 }
                 try
                 {
-                    Minus = int.Parse(DatalistView.Items[DepTime].SubItems[1].Text);
+                    DepTime = int.Parse(DatalistView.Items[DepRow].SubItems[1].Text);
                 }
                 catch
                 {
@@ -187,19 +186,19 @@ namespace TravelSchedule2
                 if(Errorflag)
                 {
                     Errorflag = false;
-                    SetTransit(DatalistView.Items[ArrTime], "");
+                    SetTransit(DatalistView.Items[ArrRow], "");
                 }
                 else
                 {
-                    SetTransit(DatalistView.Items[ArrTime], time_process(Minus, Plus).ToString());
+                    SetTransit(DatalistView.Items[ArrRow], time_process(DepTime, ArrTime).ToString());
                 }
-                ArrTime++;
+                ArrRow++;
             }
-            // After the loop ArrTime points at the last row, which has no following departure. It
+            // After the loop ArrRow points at the last row, which has no following departure. It
             // is given an empty column 9 so the export can always read SubItems[9].
             if (DatalistView.Items.Count > 0)
             {
-                SetTransit(DatalistView.Items[ArrTime], "");
+                SetTransit(DatalistView.Items[ArrRow], "");
             }
         }
         /// <summary>
@@ -480,34 +479,34 @@ namespace TravelSchedule2
             Save = false;
         }
         // 時間計算処理
-        private int time_process(int ArrTime, int DepTime)
+        private int time_process(int EndTime, int StartTime)
         {
             // Hours and minutes are checked separately, so 2400 or 0960 are rejected even though
             // each is a plain four-digit number.
-            int ArrTimeH = ArrTime / 100;
-            if (ArrTimeH >= 24)
+            int EndTimeH = EndTime / 100;
+            if (EndTimeH >= 24)
             {
                 return -1;
             }
-            int DepTimeH = DepTime / 100;
-            if (DepTimeH >= 24)
+            int StartTimeH = StartTime / 100;
+            if (StartTimeH >= 24)
             {
                 return -2;
             }
-            int ArrTimeM = ArrTime - ArrTimeH * 100;
-            if (ArrTimeM >= 60)
+            int EndTimeM = EndTime - EndTimeH * 100;
+            if (EndTimeM >= 60)
             {
                 return -1;
             }
-            int DepTimeM = DepTime - DepTimeH * 100;
-            if (DepTimeM >= 60)
+            int StartTimeM = StartTime - StartTimeH * 100;
+            if (StartTimeM >= 60)
             {
                 return -2;
             }
-            ArrTime = ArrTimeM + ArrTimeH * 60;
-            DepTime = DepTimeM + DepTimeH * 60;
+            EndTime = EndTimeM + EndTimeH * 60;
+            StartTime = StartTimeM + StartTimeH * 60;
             // Equal times give 0, never 1440, so a zero-minute leg or transfer is shown as 0.
-            int trantime = ArrTime - DepTime;
+            int trantime = EndTime - StartTime;
             if (trantime < 0)
             {
                 trantime += 1440;
