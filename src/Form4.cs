@@ -526,13 +526,13 @@ namespace TravelSchedule2
                 return;
             }
             selectIndex = DatalistView.FocusedItem.Index;
-            ListViewItem listView = DatalistView.Items[selectIndex];
-            if(listView.SubItems[0].Text == "【宿泊】")
+            ListViewItem item = DatalistView.Items[selectIndex];
+            if(item.SubItems[0].Text == "【宿泊】")
             {
                 using (Form5 fm = new Form5())
                 {
                     // Order is station, stay name, phone, matching columns 2, 5 and 6.
-                    Property.StayData = new string[3] { listView.SubItems[2].Text, listView.SubItems[5].Text, listView.SubItems[6].Text };
+                    Property.StayData = new string[3] { item.SubItems[2].Text, item.SubItems[5].Text, item.SubItems[6].Text };
                     Property.StayEdited = true;
                     fm.ShowDialog();
                     if (Property.StayEdited == true)
@@ -549,14 +549,14 @@ namespace TravelSchedule2
                 EditFlag = true;
                 AddButton.Text = "完了";
                 AddButton.Enabled = true;
-                DepStaTextBox.Text = listView.SubItems[0].Text;
-                DepTimeTextBox.Text = listView.SubItems[1].Text;
-                RouteTextBox.Text = listView.SubItems[2].Text;
-                ForTextBox.Text = listView.SubItems[3].Text;
-                KindComboBox.Text = listView.SubItems[4].Text;
-                TrainNaneTextBox.Text = listView.SubItems[5].Text;
-                ArrStaTextBox.Text = listView.SubItems[6].Text;
-                ArrTimeTextBox.Text = listView.SubItems[7].Text;
+                DepStaTextBox.Text = item.SubItems[0].Text;
+                DepTimeTextBox.Text = item.SubItems[1].Text;
+                RouteTextBox.Text = item.SubItems[2].Text;
+                ForTextBox.Text = item.SubItems[3].Text;
+                KindComboBox.Text = item.SubItems[4].Text;
+                TrainNaneTextBox.Text = item.SubItems[5].Text;
+                ArrStaTextBox.Text = item.SubItems[6].Text;
+                ArrTimeTextBox.Text = item.SubItems[7].Text;
                 DepStaTextBox.Focus();
                 DelButton.Enabled = InsertButton.Enabled = StayButton.Enabled = ReturnButton.Enabled = SaveButton.Enabled = OutputButton.Enabled = false;
             }
