@@ -123,9 +123,7 @@ namespace TravelSchedule2
 		{
 			// An empty FilePath is what Form2_Load reads as new-file mode, so both values are
 			// cleared before Form2 is created.
-			string _file="";
-			Property.FileDir = _file;
-			Property.FilePath = _file;
+			Property.FileDir = Property.FilePath = "";
 			Form2 form2 = new Form2();
 			form2.Show();
 			this.Hide();

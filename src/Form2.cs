@@ -607,7 +607,7 @@ namespace TravelSchedule2
 							return;
 						}
 						// Only a cost block on one line followed by a line break is removed.
-						filecontent = filecontent.Replace("<cost>"+match.Groups["text"].Value.ToString()+"</cost>"+Environment.NewLine, "");
+						filecontent = filecontent.Replace("<cost>"+match.Groups["text"].Value+"</cost>"+Environment.NewLine, "");
 						using (StreamWriter sw = new StreamWriter(Property.FilePath, false, Encoding.GetEncoding("shift_jis")))
 						{
 							sw.Write(filecontent);

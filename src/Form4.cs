@@ -127,7 +127,7 @@ namespace TravelSchedule2
                         // A stay row keeps only the station (column 2), the stay name (column 5)
                         // and the phone (column 6). The other cells are left empty so the time
                         // calculations skip it.
-                        if(m2.Groups["d_sta"].Value.ToString() == "【宿泊】")
+                        if(m2.Groups["d_sta"].Value == "【宿泊】")
                         {
                             DatalistView.Items.Add(new ListViewItem(new string[] { m2.Groups["d_sta"].Value, "", m2.Groups["route"].Value, "", "", m2.Groups["t_name"].Value, m2.Groups["a_sta"].Value, ""}));
                         }
@@ -135,7 +135,6 @@ namespace TravelSchedule2
                         {
                             // Ride minutes (column 8) are recomputed from the stored times rather
                             // than read from the file, which stores only the first eight columns.
-                            string T = time_process(int.Parse(m2.Groups["a_time"].Value),int.Parse(m2.Groups["d_time"].Value)).ToString();
                             DatalistView.Items.Add(new ListViewItem(new string[] { m2.Groups["d_sta"].Value,
                                     m2.Groups["d_time"].Value,
                                     m2.Groups["route"].Value,
@@ -144,7 +143,7 @@ namespace TravelSchedule2
                                     m2.Groups["t_name"].Value,
                                     m2.Groups["a_sta"].Value,
                                     m2.Groups["a_time"].Value,
-                                    T}));
+                                    time_process(int.Parse(m2.Groups["a_time"].Value),int.Parse(m2.Groups["d_time"].Value)).ToString()}));
                         }
 
                         m2 = m2.NextMatch();
@@ -667,7 +666,7 @@ namespace TravelSchedule2
             {
                 Regex regex2 = new Regex("<schedule>(?<text>.*?)</schedule>");
                 Match m2 = regex2.Match(filecontent);
-                data = m2.Groups["text"].Value.ToString();
+                data = m2.Groups["text"].Value;
                 //行程データが既に存在する場合はその行程データの文章を削除する
                 filecontent = filecontent.Replace("<schedule>" + data + "</schedule>" + Environment.NewLine, "");
                 // The shortened content is written first, in overwrite mode. The new block is then
@@ -757,7 +756,6 @@ namespace TravelSchedule2
             // Each cost <p> holds a ticket name and a price. The price must be an integer, because
             // it is added into the total.
             Regex _pric = new Regex("<p>(?<tichet>.*?),(?<plice>.*?)</p>");
-            Regex _contain = new Regex("<cost>");
             string title;
             string fcontentdata;
             string price;
@@ -772,8 +770,7 @@ namespace TravelSchedule2
             Match m1 = _title.Match(fcontentdata);
             Match m2 = _day.Match(fcontentdata);
             Match m3 = _cost.Match(fcontentdata);
-            Match m4 = _contain.Match(fcontentdata);
-            price = m3.Groups["text"].Value.ToString();
+            price = m3.Groups["text"].Value;
             Match m5 = _pric.Match(price);
             //ファイル取得しているだけではタイトルの文字列のみしか入手出来ないので、出力する場合はいちいち取得し直す。
             title = m1.Groups["text"].Value;
@@ -809,7 +806,7 @@ namespace TravelSchedule2
                 // below.
                 writer.WriteLine("出発駅\u3000\u3000\u3000時刻\u3000経由線区\u3000\u3000行先\u3000\u3000\u3000  種別\u3000列車名\u3000\u3000\u3000\u3000\u3000到着駅\u3000\u3000\u3000時刻 乗車 乗換");
                 //行路情報の出力
-                foreach (ListViewItem lv in (ListView.ListViewItemCollection)DatalistView.Items)
+                foreach (ListViewItem lv in DatalistView.Items)
                 {
                     //宿泊情報
                     if(lv.SubItems[0].Text == "【宿泊】")
