@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using TravelSchedule2;
 using Xunit;
 
-/// <summary>Jobs 3 and 4: the trip settings.</summary>
+/// <summary>The trip settings.</summary>
 public class Form2Tests : Ui
 {
     [Fact]

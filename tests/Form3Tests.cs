@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using TravelSchedule2;
 using Xunit;
 
-/// <summary>Job 5: the costs.</summary>
+/// <summary>The costs.</summary>
 public class Form3Tests : Ui
 {
     private static void AddCost(Form3 form3, string ticket, string price)

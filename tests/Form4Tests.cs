@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using TravelSchedule2;
 using Xunit;
 
-/// <summary>Jobs 6 to 10: the schedule, its stays, saving, export and leaving.</summary>
+/// <summary>The schedule, its stays, saving, export and leaving.</summary>
 public class Form4Tests : Ui
 {
     private const string Header = "<tsf><title>旅</title><day>土曜</day><newdate>2024/05/01 9:00:00</newdate><update>2024/05/02 10:00:00</update></tsf>\n";

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using TravelSchedule2;
 using Xunit;
 
-/// <summary>Jobs 1 and 2: the start window and opening a trip file.</summary>
+/// <summary>The start window and opening a trip file.</summary>
 public class StartTests : Ui
 {
     /// <summary>Program.Main with the file as its argument, then the start window activated.</summary>
